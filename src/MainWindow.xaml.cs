@@ -6,7 +6,7 @@ using System.Windows.Media.Imaging;
 using AlneVel.Core.Log;
 using AlneVel.Core.Task;
 using AlneVel.Core.Utils;
-using AlneVel.Helpers.Brushes;
+using AlneVel.Helpers;
 using AlneVel.Helpers.Languages;
 using AlneVel.UC.Panel;
 using Microsoft.Win32;

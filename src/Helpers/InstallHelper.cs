@@ -1,5 +1,6 @@
 using Microsoft.Win32;
 using System;
+using System.Runtime.InteropServices;
 using AlneVel.Core.Utils;
 
 namespace  AlneVel.Helpers
@@ -132,5 +133,84 @@ namespace  AlneVel.Helpers
             RegistryKeyUtil.SaveSubKeyValue(REGISTRY_NODE_KEY, REGISTRY_SUB_KEY, REGISTRY_SUB_KEY__NAME_ISRUNINSTALLEXE, "");
         }
 
+
+        /// <summary>
+        /// Sets the captions of the Yes and No buttons of the message boxes that the current
+        /// thread shows between Register and Unregister.
+        /// </summary>
+        public static class MessageBoxManager
+        {
+            private delegate IntPtr HookProc(int nCode, IntPtr wParam, IntPtr lParam);
+
+            [StructLayout(LayoutKind.Sequential)]
+            private struct CWPRETSTRUCT
+            {
+                public IntPtr lResult;
+                public IntPtr lParam;
+                public IntPtr wParam;
+                public uint message;
+                public IntPtr hwnd;
+            }
+
+            [DllImport("user32.dll")]
+            private static extern IntPtr SetWindowsHookEx(int idHook, HookProc lpfn, IntPtr hInstance, int threadId);
+
+            [DllImport("user32.dll")]
+            private static extern bool UnhookWindowsHookEx(IntPtr idHook);
+
+            [DllImport("user32.dll")]
+            private static extern IntPtr CallNextHookEx(IntPtr idHook, int nCode, IntPtr wParam, IntPtr lParam);
+
+            [DllImport("user32.dll", CharSet = CharSet.Unicode)]
+            private static extern bool SetDlgItemText(IntPtr hDlg, int nIDDlgItem, string lpString);
+
+            [DllImport("kernel32.dll")]
+            private static extern int GetCurrentThreadId();
+
+            private const int WH_CALLWNDPROCRET = 12;
+            private const int WM_INITDIALOG = 0x0110;
+            private const int IDYES = 6;
+            private const int IDNO = 7;
+
+            /// <summary>
+            /// Held in a field so the garbage collector keeps the delegate while the hook is set.
+            /// </summary>
+            private static readonly HookProc hookProc = MessageBoxHookProc;
+            private static IntPtr hHook = IntPtr.Zero;
+
+            public static string Yes = "&Yes";
+            public static string No = "&No";
+
+            public static void Register()
+            {
+                if (hHook == IntPtr.Zero)
+                {
+                    hHook = SetWindowsHookEx(WH_CALLWNDPROCRET, hookProc, IntPtr.Zero, GetCurrentThreadId());
+                }
+            }
+
+            public static void Unregister()
+            {
+                if (hHook != IntPtr.Zero)
+                {
+                    UnhookWindowsHookEx(hHook);
+                    hHook = IntPtr.Zero;
+                }
+            }
+
+            private static IntPtr MessageBoxHookProc(int nCode, IntPtr wParam, IntPtr lParam)
+            {
+                if (nCode >= 0)
+                {
+                    CWPRETSTRUCT msg = (CWPRETSTRUCT)Marshal.PtrToStructure(lParam, typeof(CWPRETSTRUCT));
+                    if (msg.message == WM_INITDIALOG)
+                    {
+                        SetDlgItemText(msg.hwnd, IDYES, Yes);
+                        SetDlgItemText(msg.hwnd, IDNO, No);
+                    }
+                }
+                return CallNextHookEx(hHook, nCode, wParam, lParam);
+            }
+        }
     }
 }

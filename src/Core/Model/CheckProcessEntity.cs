@@ -89,9 +89,9 @@ namespace AlneVel.Core.Model
         public string RevitExeName = "revit";
         public string NavisworksExeName = "roamer";
         /// <summary>
-        /// HasTornetixMasterExe is set for a process named "bdipmaster5".
+        /// The installed program runs as TornetixMaster5.exe.
         /// </summary>
-        public string TornetixMasterExeName = "bdipmaster5";
+        public string TornetixMasterExeName = "tornetixmaster5";
         public string MicrostationExeName = "microstation";
         public string OpenPlantModelerExeName = "openplantmodeler";
 

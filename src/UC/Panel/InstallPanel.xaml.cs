@@ -361,6 +361,11 @@ namespace AlneVel.UC.Panel
                             installXpanelBTop.Visibility = Visibility.Visible;
                             break;
                     }
+                    if (ve?.currentVersion != null)
+                    {
+                        versionNumber.Content = ve.currentVersion.version;
+                        labelContent.Content = ve.currentVersion.description;
+                    }
                     this.processPercent.Width = processAll.Width * modelData.Percent / 100;
                     this.processPercentLabel.Content = modelData.Percent.ToString() + "%";
                     this.processMsg.Content = msg;

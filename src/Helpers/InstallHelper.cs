@@ -133,7 +133,6 @@ namespace  AlneVel.Helpers
             RegistryKeyUtil.SaveSubKeyValue(REGISTRY_NODE_KEY, REGISTRY_SUB_KEY, REGISTRY_SUB_KEY__NAME_ISRUNINSTALLEXE, "");
         }
 
-
         /// <summary>
         /// Sets the captions of the Yes and No buttons of the message boxes that the current
         /// thread shows between Register and Unregister.

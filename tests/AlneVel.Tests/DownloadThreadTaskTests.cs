@@ -45,7 +45,7 @@ namespace AlneVel.Tests
         }
 
         [Fact]
-        public void RunMethod_SavesBodyAndReportsStartProgressDone()
+        public async Task RunMethod_SavesBodyAndReportsStartProgressDone()
         {
             byte[] body = new byte[300000];
             new Random(5).NextBytes(body);
@@ -60,7 +60,7 @@ namespace AlneVel.Tests
             task.eventDownloadDone += () => events.Add("done");
 
             task.RunMethod(prefix + "SourceV1.zip", savePath, body.Length);
-            server.Wait();
+            await server;
 
             Assert.Equal(body, File.ReadAllBytes(savePath));
             Assert.Equal("start " + body.Length, events[0]);
@@ -71,7 +71,7 @@ namespace AlneVel.Tests
         }
 
         [Fact]
-        public void RunMethod_FailedDownloadRaisesNoDone()
+        public async Task RunMethod_FailedDownloadRaisesNoDone()
         {
             Task server = Serve(new byte[0], 404);
             DownloadThreadTask task = new DownloadThreadTask();
@@ -79,7 +79,7 @@ namespace AlneVel.Tests
             task.eventDownloadDone += () => done = true;
 
             task.RunMethod(prefix + "SourceV1.zip", savePath, 0);
-            server.Wait();
+            await server;
 
             Assert.False(done);
         }

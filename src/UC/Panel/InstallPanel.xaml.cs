@@ -10,6 +10,7 @@ using ICSharpCode.SharpZipLib.Zip;
 using Microsoft.Win32;
 using System;
 using System.ComponentModel;
+using System.Configuration;
 using System.IO;
 using System.Net;
 using System.Threading.Tasks;
@@ -701,7 +702,7 @@ namespace AlneVel.UC.Panel
         public VersionEntity GetVersionContent()
         {
             VersionEntity ve = new VersionEntity();
-            string url = "https://updates.example/clientapp/conf/Versions.json";
+            string url = ConfigurationManager.AppSettings["UpdateUrl"] + "conf/Versions.json";
             try
             {
                 string responseFromServer = HttpUtil.HttpGet(url);
@@ -721,7 +722,7 @@ namespace AlneVel.UC.Panel
         public string GetSourceZipVersion()
         {
             string resp = "";
-            string url = "https://updates.example/clientapp/conf/SourceZipVersion.json";
+            string url = ConfigurationManager.AppSettings["UpdateUrl"] + "conf/SourceZipVersion.json";
             try
             {
                 string responseFromServer = HttpUtil.HttpGet(url);
@@ -790,7 +791,7 @@ namespace AlneVel.UC.Panel
         {
             long totalSize = 0;
             //设置需要下载文件的url地址
-            string ZipUrl = @"https://updates.example/clientapp/SourceV" + sourceVersion + ".zip";
+            string ZipUrl = ConfigurationManager.AppSettings["UpdateUrl"] + "SourceV" + sourceVersion + ".zip";
             try
             {
                 HttpWebRequest request = (HttpWebRequest)WebRequest.Create(ZipUrl);

@@ -32,7 +32,6 @@ namespace AlneVel
             // Relative paths, such as the log folder, then resolve against the executable's folder
             // however the process was launched.
             Directory.SetCurrentDirectory(System.Windows.Forms.Application.StartupPath);
-            LogService.LogFileSavePath = WpfApplicationHelper.ApplicationPath + "\\" + ConfigurationManager.AppSettings["LogPath"] + "\\";
 
             string value = RegistryKeyUtil.ReadSubKeyValue(REGISTRY_NODE_KEY, REGISTRY_SUB_KEY, REGISTRY_SUB_KEY_isRunInstallExe);
           
@@ -44,6 +43,8 @@ namespace AlneVel
                 // exits. It has to run before the flag is written, or the elevated copy would find
                 // "true" and quit.
                 bool isAdmin = CheckAdministrator(e.Args.Length == 0 ? null : e.Args[0]);
+                // The setter creates the log folder, which may need the admin rights confirmed above.
+                LogService.LogFileSavePath = WpfApplicationHelper.ApplicationPath + "\\" + ConfigurationManager.AppSettings["LogPath"] + "\\";
 
                 if (e.Args != null && e.Args.Length != 0)
                 {
@@ -88,6 +89,8 @@ namespace AlneVel
                 }
                 catch (Exception)
                 {
+                    // Nothing has loaded a language dictionary yet at startup.
+                    MultiLanguage.SetDefaultLanguage();
                     MessageBox.Show(MultiLanguage.GetDefaultLanguageString("startup_failure"),
                         MultiLanguage.GetDefaultLanguageString("exit"), MessageBoxButton.OK, MessageBoxImage.Hand);
                 }

@@ -61,13 +61,9 @@ namespace UpdateServer
             try
             {
                 string path = context.Request.Url.AbsolutePath;
-                string rest = path.StartsWith(basePath) ? path.Substring(basePath.Length) : null;
+                string rest = context.Request.HttpMethod == "GET" && path.StartsWith(basePath) ? path.Substring(basePath.Length) : null;
                 Console.WriteLine(context.Request.HttpMethod + " " + path);
-                if (context.Request.HttpMethod != "GET")
-                {
-                    response.StatusCode = 404;
-                }
-                else if (rest == "conf/SourceZipVersion.json" || rest == "conf/Versions.json")
+                if (rest == "conf/SourceZipVersion.json" || rest == "conf/Versions.json")
                 {
                     response.ContentType = "application/json; charset=utf-8";
                     response.ContentLength64 = versionJson.Length;

@@ -43,6 +43,11 @@ namespace IWshRuntimeLibrary {
         [param: System.Runtime.InteropServices.InAttribute()]
         [param: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.BStr)]
         set; }
+        /// <summary>
+        /// The _VtblGap methods hold the slots of the members left out (Hotkey, RelativePath and
+        /// Load), so the members after them keep their places.
+        /// </summary>
+        void _VtblGap1_2();
         [System.Runtime.InteropServices.DispIdAttribute(1003)]
         string IconLocation { [System.Runtime.InteropServices.DispIdAttribute(1003)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
@@ -52,6 +57,7 @@ namespace IWshRuntimeLibrary {
         [param: System.Runtime.InteropServices.InAttribute()]
         [param: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.BStr)]
         set; }
+        void _VtblGap2_1();
         /// <summary>
         /// The path the shortcut starts when it is opened.
         /// </summary>
@@ -83,6 +89,7 @@ namespace IWshRuntimeLibrary {
         [param: System.Runtime.InteropServices.InAttribute()]
         [param: System.Runtime.InteropServices.MarshalAsAttribute(System.Runtime.InteropServices.UnmanagedType.BStr)]
         set; }
+        void _VtblGap3_1();
         /// <summary>
         /// Nothing is written to the .lnk file until Save is called; property changes made before
         /// it are lost otherwise.

@@ -1,5 +1,6 @@
 using AlneVel.UC.Panel;
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
@@ -203,10 +204,9 @@ namespace AlneVel.UC
             element.MouseLeftButtonUp += UIElement_MouseLeftButtonUp;
         }
         /// <summary>
-        /// Zero means no size captured yet. The first pressed control's size is cached and then
-        /// reused for every attached element.
+        /// Each control's own size, cached at its first press or release.
         /// </summary>
-        protected double oralFontSize = 0;
+        protected Dictionary<Control, double> oralFontSizes = new Dictionary<Control, double>();
         protected void UIElement_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             // Pressing sets opacity to 0.9 and shrinks the font by one, for example 14 to 13.
@@ -215,8 +215,8 @@ namespace AlneVel.UC
             if (e.Source is UIElement) ((UIElement)e.Source).Opacity = 0.9;
             if (e.Source is Control)
             {
-                if (oralFontSize == 0) oralFontSize = ((Control)e.Source).FontSize;
-                ((Control)e.Source).FontSize = oralFontSize - 1;
+                if (!oralFontSizes.ContainsKey((Control)e.Source)) oralFontSizes[(Control)e.Source] = ((Control)e.Source).FontSize;
+                ((Control)e.Source).FontSize = oralFontSizes[(Control)e.Source] - 1;
             }
         }
         protected void UIElement_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
@@ -225,8 +225,8 @@ namespace AlneVel.UC
             {
                 // A release with no earlier press captures the current size, so the font is left
                 // as it is.
-                if (oralFontSize == 0) oralFontSize = ((Control)e.Source).FontSize;
-                ((Control)e.Source).FontSize = oralFontSize;
+                if (!oralFontSizes.ContainsKey((Control)e.Source)) oralFontSizes[(Control)e.Source] = ((Control)e.Source).FontSize;
+                ((Control)e.Source).FontSize = oralFontSizes[(Control)e.Source];
             }
         }
 

@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using AlneVel.Core.Utils;
 using Xunit;
 
@@ -20,6 +22,21 @@ namespace AlneVel.Tests
             Assert.Equal("", RegistryKeyUtil.ReadSubKeyValue(null, SubKey, "testRunFlag"));
 
             Assert.NotEqual("true", RegistryKeyUtil.ReadSubKeyValue(null, SubKey, "neverSaved"));
+        }
+
+        [Fact]
+        public void SavingTheLogoAgainReplacesTheEarlierCopy()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "alnevel-logo-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "old.png"), "old");
+            File.WriteAllText(Path.Combine(folder, "new.png"), "new");
+
+            Assert.True(RegistryKeyUtil.SaveLogoPngValue(null, SubKey, "testLogo", Path.Combine(folder, "old.png")));
+            Assert.True(RegistryKeyUtil.SaveLogoPngValue(null, SubKey, "testLogo", Path.Combine(folder, "new.png")));
+
+            Assert.Equal("new", File.ReadAllText(Path.Combine(DriverUtil.PragramData_TornetixMaster, "Cache", "testLogo.png")));
+            Directory.Delete(folder, true);
         }
     }
 }

@@ -30,7 +30,6 @@ namespace AlneVel.Core.Log
         private static string _LogFileSavePath = string.Empty;
         private static string _LogXmlFileSavePath = string.Empty;
         private static string _LogXmlFileSaveBackPath = string.Empty;
-        private static string _fileName;
         private static string LOGFILE_EXTENTION = ".log";
         private static string LOGXMLFILE_EXTENTION = ".xml";
         private static string ROW_RETURN = "\r\n";
@@ -243,19 +242,18 @@ namespace AlneVel.Core.Log
         public static string CreateFileName(string fileNameSeed)
         {
             if (!string.IsNullOrEmpty(fileNameSeed)) fileNameSeed += "__";
-            // Sets the shared _fileName as a side effect; concurrent callers can overwrite each
-            // other's value.
-            _fileName = fileNameSeed + DateTime.Now.ToString(FILENAME_TEMPLAT) + LOGFILE_EXTENTION;
-            string fileName = LogFileSavePath + "\\" + _fileName;
+            // A local name, so concurrent callers each get back the name they built.
+            string name = fileNameSeed + DateTime.Now.ToString(FILENAME_TEMPLAT) + LOGFILE_EXTENTION;
+            string fileName = LogFileSavePath + "\\" + name;
             // If the name already exists, retries with the clock moved 2 ms ahead until a free
             // name turns up.
             while (File.Exists(fileName))
             {
-                _fileName = fileNameSeed
+                name = fileNameSeed
                     + DateTime.Now.AddMilliseconds(2).ToString(FILENAME_TEMPLAT) + LOGFILE_EXTENTION;
-                fileName = LogFileSavePath + "\\" + _fileName;
+                fileName = LogFileSavePath + "\\" + name;
             }
-            return _fileName;
+            return name;
         }
 
         /// <summary>
@@ -274,8 +272,7 @@ namespace AlneVel.Core.Log
         /// <returns></returns>
         public static string CreateXmlFileName(string fileNameSeed)
         {
-            _fileName = fileNameSeed + LOGXMLFILE_EXTENTION;
-            return _fileName;
+            return fileNameSeed + LOGXMLFILE_EXTENTION;
         }
 
 

@@ -112,14 +112,12 @@ namespace AlneVel.Core.Model
                 if (this.HasExe)
                 {
                     var processNames = string.Empty;
-                    // Each match overwrites processNames, so only the last detected program in
-                    // this order is shown. With Revit and MicroStation both running, only
-                    // MicroStation is named.
-                    if (this.HasRevitExe) processNames = " ( Revit )";
-                    if (this.HasNavisworksExe) processNames = " ( Navisworks )";
-                    if (this.HasTornetixMasterExe) processNames = string.Format("( {0} )", MultiLanguage.GetDefaultLanguageString("appName"));
-                    if (this.HasMicrostationExe) processNames = " ( MicroStation )";
-                    if (this.HasOpenPlantModelerExe) processNames = " ( OpenPlantModeler )";
+                    // Every detected program is named, in this order.
+                    if (this.HasRevitExe) processNames += " ( Revit )";
+                    if (this.HasNavisworksExe) processNames += " ( Navisworks )";
+                    if (this.HasTornetixMasterExe) processNames += string.Format(" ( {0} )", MultiLanguage.GetDefaultLanguageString("appName"));
+                    if (this.HasMicrostationExe) processNames += " ( MicroStation )";
+                    if (this.HasOpenPlantModelerExe) processNames += " ( OpenPlantModeler )";
                     msg = string.Format(MultiLanguage.GetDefaultLanguageString("detected_close"), processNames);
                 }
                 else

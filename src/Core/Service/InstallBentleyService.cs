@@ -53,6 +53,7 @@ namespace AlneVel.Core.Service
                 RegistryKey subReg = Reg.OpenSubKey(subKeyName);
                 // Subkeys without a ProgramPath value are skipped.
                 Object ApplicationPath = subReg.GetValue("ProgramPath");
+                subReg.Close();
                 if(ApplicationPath == null)
                 {
                     continue;

@@ -78,10 +78,11 @@ namespace AlneVel.Core.Service
                         if (process != null)
                         {
                             process.WaitForExit();
+                            process.Dispose();
                             result.LetIsOk(true);
                         }
                     }
-                    catch (ArgumentException msg)
+                    catch (Exception msg)
                     {
                         LogService.PageLog(msg.Message);
                         result.LetRequestFail();
@@ -121,6 +122,7 @@ namespace AlneVel.Core.Service
                             if (process != null)
                             {
                                 process.WaitForExit();
+                                process.Dispose();
                                 result.LetIsOk(true);
                             }
                         }
@@ -219,7 +221,8 @@ namespace AlneVel.Core.Service
                 FileAccessHelper.FindAllSubFile(sourceFileList_TornetixMaster_Program_Data_Location, sourceFileList_Program, true);
                 FileAccessHelper.FindAllSubFile(sourceFileList_TornetixMaster_Revit_Data_Location, sourceFileList_Revit, true);
                 FileAccessHelper.FindAllSubFile(sourceFileList_TornetixMaster_Navisworks_Data_Location, sourceFileList_Navisworks, true);
-                FileAccessHelper.FindAllSubFile(sourceFileList_TornetixMaster_ProgramData_TornetixMaster_Data_Location, sourceFileList_ProgramData_TornetixMaster, true);
+                // On update the ProgramData files are not copied, so they are not counted either.
+                if (!"true".Equals(isUpdate)) FileAccessHelper.FindAllSubFile(sourceFileList_TornetixMaster_ProgramData_TornetixMaster_Data_Location, sourceFileList_ProgramData_TornetixMaster, true);
                 // The total over all lists scales the copy share. With zero files the copy share
                 // adds nothing.
                 var fileCountTotal = sourceFileList_Program.Count +
@@ -427,8 +430,10 @@ namespace AlneVel.Core.Service
                     }
                 }
                 // 删除BdipMaster的安装目录
-                FileAccessHelper.DeleteDirectory(installfileList.InstallPath);
-                RegistryKeyUtil.CleanInstallRetistInfo(installfileList);
+                // Without a readable install list, the folder comes from the registry entry and
+                // the keys are removed by name.
+                FileAccessHelper.DeleteDirectory(installfileList == null ? regeditInfo.InstallLocation : installfileList.InstallPath);
+                if (!RegistryKeyUtil.CleanInstallRetistInfo(installfileList)) RegistryKeyUtil.CleanInstallRetistInfoAll();
                 modelData.Percent += percentPre1;
                 EventBusService.Instance.OnClickMouseInvoke("uninstall_process_doing", modelData, null, null);
 
@@ -446,9 +451,9 @@ namespace AlneVel.Core.Service
             }
             catch (Exception msg)
             {
-                // Errors are only logged. No done event follows, so listeners receive nothing
-                // further.
+                // The error is logged and reported through the fail event.
                 LogService.PageLog(msg.StackTrace);
+                EventBusService.Instance.OnClickMouseInvoke("uninstall_process_fail", new ModelData(), null, null);
             }
             return result;
         }

@@ -23,9 +23,9 @@ namespace AlneVel.Core.Utils
                     UnicastIPAddressInformationCollection fUnicastIPAddressInformationCollection = fIPInterfaceProperties.UnicastAddresses;
                     foreach (UnicastIPAddressInformation fUnicastIPAddressInformation in fUnicastIPAddressInformationCollection)
                     {
-                        // Only addresses whose family equals AddressFamily.Max are kept, and all
-                        // matches are joined with no separator.
-                        if (fUnicastIPAddressInformation.Address.AddressFamily == AddressFamily.Max)
+                        // Only IPv4 addresses are kept, and all matches are joined with no
+                        // separator.
+                        if (fUnicastIPAddressInformation.Address.AddressFamily == AddressFamily.InterNetwork)
                             fAddress += fUnicastIPAddressInformation.Address.ToString();
                     }
                 }
@@ -47,7 +47,10 @@ namespace AlneVel.Core.Utils
                 string serviceName = mo["ServiceName"] as string;
                 var isEnabled = (bool)mo["IPEnabled"];
                 if (!isEnabled)
+                {
+                    mo.Dispose();
                     continue;
+                }
 
                 // Skips adapters whose service name marks them as virtual, dial-up, Bluetooth or
                 // VPN links, so the result stays stable when those come and go.
@@ -57,14 +60,17 @@ namespace AlneVel.Core.Utils
                     || serviceName.ToLower().Contains("tapvpn")
                     || serviceName.ToLower().Contains("ndisip")
                     || serviceName.ToLower().Contains("sinforvnic"))
+                {
+                    mo.Dispose();
                     continue;
+                }
 
                 macAddress += mo["MACAddress"] == null ? "" : mo["MACAddress"].ToString();
 
-                // Disposed only for adapters that reach this line; skipped ones are left to the
-                // finalizer.
                 mo.Dispose();
             }
+            moc.Dispose();
+            mc.Dispose();
 
             return macAddress;
         }

@@ -16,11 +16,7 @@ namespace AlneVel.Core.Utils
 
         public const string FORMAT_YEAR_MONTH = "yyyyMM";
 
-        /// <summary>
-        /// Copies the local wall-clock time and only labels it UTC; no offset is applied, and each
-        /// DateTime.Now read may fall in a different second.
-        /// </summary>
-        public static DateTime GetNowUtc() { return new DateTime(DateTime.Now.Year, DateTime.Now.Month, DateTime.Now.Day, DateTime.Now.Hour, DateTime.Now.Minute, DateTime.Now.Second, DateTime.Now.Millisecond, DateTimeKind.Utc); }
+        public static DateTime GetNowUtc() { return DateTime.UtcNow; }
 
         public static String Format(DateTime dt, String format) { return dt.ToString(format); }
 

@@ -137,7 +137,7 @@ namespace AlneVel.Core.Utils
         {
             get
             {
-                string cmd = Path.Combine(SystemDriver, "TornetixMasterLogs", "LogA");
+                string cmd = Path.Combine(SystemDriver + "\\", "TornetixMasterLogs", "LogA");
                 return cmd;
             }
         }
@@ -146,7 +146,7 @@ namespace AlneVel.Core.Utils
         {
             get
             {
-                string cmd = Path.Combine(SystemDriver, "TornetixMasterLogs", "LogB");
+                string cmd = Path.Combine(SystemDriver + "\\", "TornetixMasterLogs", "LogB");
                 return cmd;
             }
         }

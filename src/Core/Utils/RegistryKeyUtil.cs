@@ -44,6 +44,7 @@ namespace AlneVel.Core.Utils
             // The key is created even when no value follows, so a false return can still leave an
             // empty key behind.
             RegistryKey myKey = nodeKey.CreateSubKey(subKey, RegistryKeyPermissionCheck.ReadWriteSubTree);
+            myKey.Close();
             //设置键值，如果不为空，则创建子项的键值
             if (!string.IsNullOrEmpty(subKeyName) && subKeyValue != null)
             {
@@ -69,9 +70,7 @@ namespace AlneVel.Core.Utils
             {
                 RegistryKey rsg = nodeKey.OpenSubKey(subKey, true);
                 rsg.SetValue(subKeyName, subKeyValue);
-                // This closes the node key the caller passed in, not the opened subkey, so callers
-                // must not reuse that node key afterwards.
-                nodeKey.Close();
+                rsg.Close();
                 return true;
             }
             catch (Exception ez)
@@ -102,9 +101,8 @@ namespace AlneVel.Core.Utils
         {
             string newLogoFile = System.IO.Path.Combine(DriverUtil.PragramData_TornetixMaster, "Cache", subKeyName + ".png");
             FileAccessHelper.CreateFileDirectory(newLogoFile);
-            // File.Copy without the overwrite flag throws if the target logo already exists, and
-            // nothing here catches it.
-            File.Copy(subKeyValue, newLogoFile);
+            // A logo saved before under the same name is replaced.
+            File.Copy(subKeyValue, newLogoFile, true);
             return true;
         }
         /// <summary>
@@ -171,13 +169,11 @@ namespace AlneVel.Core.Utils
                 // used by the clean and read methods below.
                 if (strSubKeyName == subKeyName) //判断子项的名称 
                 {
-                    // The passed node key is closed on both return paths, so callers must not use
-                    // it again.
-                    nodeKey.Close();
+                    cmd.Close();
                     return true;
                 }
             }
-            nodeKey.Close();
+            cmd.Close();
             return false;
         }
         #endregion
@@ -203,6 +199,10 @@ namespace AlneVel.Core.Utils
             // receives the whole clicked link as the single argument.
             string strPath = $"\"{WpfApplicationHelper.ApplicationRunPath}\" \"%1\"";
             command.SetValue(null, strPath);
+            command.Close();
+            open.Close();
+            shell.Close();
+            TornetixMaster.Close();
             if (installfileListEntity != null)
             {
                 // The key name is recorded so CleanInstallRetistInfo can later delete exactly this
@@ -229,8 +229,8 @@ namespace AlneVel.Core.Utils
             try
             {
                 // Failures are ignored so that a key which does not exist yet does not stop the
-                // registration that follows.
-                TornetixAtt.DeleteSubKey(subDick);
+                // registration that follows. The tree form also removes the shell child keys.
+                TornetixAtt.DeleteSubKeyTree(subDick);
             }
             catch (Exception)
             {
@@ -246,6 +246,10 @@ namespace AlneVel.Core.Utils
             runExePath = string.IsNullOrEmpty(runExePath) ? WpfApplicationHelper.ApplicationRunPath : runExePath;
             string strPath = $"\"{runExePath}\" \"%1\"";
             command.SetValue(null, strPath);
+            command.Close();
+            open.Close();
+            shell.Close();
+            TornetixMaster.Close();
             if (installfileListEntity != null)
             {
                 installfileListEntity.RegeditClassesRoot.Add(InstallInfoDefine.自定义协议_子项_TornetixMaster);
@@ -261,9 +265,10 @@ namespace AlneVel.Core.Utils
             //32位系统和64位系统的蓝删十项
             RegistryKey currentUser = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, System.Environment.Is64BitOperatingSystem ? RegistryView.Registry64 : RegistryView.Registry32);
             // The Wow6432Node path is named explicitly, so entries land in the same place that the
-            // clean and read methods below look in. OpenSubKey returns null if this path is
-            // absent.
-            RegistryKey currentUserNew = currentUser.OpenSubKey("SOFTWARE\\Wow6432Node\\Microsoft\\Windows\\CurrentVersion\\Uninstall", true);
+            // clean and read methods below look in. Where it is absent (32-bit Windows), they all
+            // use the native Uninstall key instead.
+            RegistryKey currentUserNew = currentUser.OpenSubKey("SOFTWARE\\Wow6432Node\\Microsoft\\Windows\\CurrentVersion\\Uninstall", true)
+                ?? currentUser.OpenSubKey("SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Uninstall", true);
             // The node name becomes the key under Uninstall. The clean and read methods only find
             // it if it equals menuNameOne or menuNameTwo, ignoring case.
             string subDick = tornetixInstallInfoEntity.RegistryKeyNodeName;
@@ -332,7 +337,8 @@ namespace AlneVel.Core.Utils
             }
             //2、清理自研插件的
             RegistryKey hklm2 = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, System.Environment.Is64BitOperatingSystem ? RegistryView.Registry64 : RegistryView.Registry32);
-            RegistryKey reg_uninstall = hklm2.OpenSubKey(@"SOFTWARE\Wow6432Node\Microsoft\Windows\CurrentVersion\Uninstall", true);
+            RegistryKey reg_uninstall = hklm2.OpenSubKey(@"SOFTWARE\Wow6432Node\Microsoft\Windows\CurrentVersion\Uninstall", true)
+                ?? hklm2.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall", true);
             string[] subKeyName2 = reg_uninstall.GetSubKeyNames();
             string one = InstallInfoDefine.menuNameOne.ToLower();
             string two = InstallInfoDefine.menuNameTwo.ToLower();
@@ -391,7 +397,8 @@ namespace AlneVel.Core.Utils
             if (installfileListEntity.RegeditUninstall.Count > 0)
             {
                 RegistryKey cr2 = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, System.Environment.Is64BitOperatingSystem ? RegistryView.Registry64 : RegistryView.Registry32);
-                RegistryKey reg_uninstall = cr2.OpenSubKey(@"SOFTWARE\Wow6432Node\Microsoft\Windows\CurrentVersion\Uninstall", true);
+                RegistryKey reg_uninstall = cr2.OpenSubKey(@"SOFTWARE\Wow6432Node\Microsoft\Windows\CurrentVersion\Uninstall", true)
+                    ?? cr2.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall", true);
                 foreach (string item in installfileListEntity.RegeditUninstall)
                 {
                     try
@@ -413,9 +420,9 @@ namespace AlneVel.Core.Utils
         {
             List<TornetixInstallInfoEntity> tornetixInstallInfos = new List<TornetixInstallInfoEntity>();
             RegistryKey cr2 = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, System.Environment.Is64BitOperatingSystem ? RegistryView.Registry64 : RegistryView.Registry32);
-            // The key is opened writable although it is only read, so this read can still fail
-            // where write access is denied.
-            RegistryKey reg_uninstall = cr2.OpenSubKey(@"SOFTWARE\Wow6432Node\Microsoft\Windows\CurrentVersion\Uninstall", true);
+            // Opened read-only, since this method only reads.
+            RegistryKey reg_uninstall = cr2.OpenSubKey(@"SOFTWARE\Wow6432Node\Microsoft\Windows\CurrentVersion\Uninstall", false)
+                ?? cr2.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall", false);
             string[] names = reg_uninstall.GetSubKeyNames();
             string targetMenuNameOne = InstallInfoDefine.menuNameOne.ToLower();
             string targetMenuNameTwo = InstallInfoDefine.menuNameTwo.ToLower();
@@ -448,6 +455,7 @@ namespace AlneVel.Core.Utils
                         detailedUninstallInfo.CompanyUrl = reg_app.GetValue("CompanyUrl") == null ? string.Empty : reg_app.GetValue("CompanyUrl").ToString();
                         detailedUninstallInfo.InstallerVersion = reg_app.GetValue("InstallerVersion") == null ? string.Empty : reg_app.GetValue("InstallerVersion").ToString();
                         tornetixInstallInfos.Add(detailedUninstallInfo);
+                        reg_app.Close();
                     }
 
                 }
@@ -500,8 +508,9 @@ namespace AlneVel.Core.Utils
         {
             List<TornetixInstallInfoEntity> tornetixInstallInfos = new List<TornetixInstallInfoEntity>();
             RegistryKey cr2 = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, System.Environment.Is64BitOperatingSystem ? RegistryView.Registry64 : RegistryView.Registry32);
-            // Opened read-only, unlike ReadInstallTornetixMasters, since this method only reads.
-            RegistryKey reg_uninstall = cr2.OpenSubKey(@"SOFTWARE\Wow6432Node\Microsoft\Windows\CurrentVersion\Uninstall", false);
+            // Opened read-only, like ReadInstallTornetixMasters, since this method only reads.
+            RegistryKey reg_uninstall = cr2.OpenSubKey(@"SOFTWARE\Wow6432Node\Microsoft\Windows\CurrentVersion\Uninstall", false)
+                ?? cr2.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall", false);
             string[] names = reg_uninstall.GetSubKeyNames();
             // Both targets come from the same "appName" resource in the default language, so in
             // effect only one name is matched.
@@ -531,6 +540,7 @@ namespace AlneVel.Core.Utils
                         detailedUninstallInfo.CompanyUrl = reg_app.GetValue("CompanyUrl") == null ? string.Empty : reg_app.GetValue("CompanyUrl").ToString();
                         detailedUninstallInfo.InstallerVersion = reg_app.GetValue("InstallerVersion") == null ? string.Empty : reg_app.GetValue("InstallerVersion").ToString();
                         tornetixInstallInfos.Add(detailedUninstallInfo);
+                        reg_app.Close();
                     }
                 }
                 catch (Exception ez)

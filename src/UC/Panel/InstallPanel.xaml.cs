@@ -655,6 +655,9 @@ namespace AlneVel.UC.Panel
                 this.imgInstallNow.Visibility = Visibility.Visible;
                 this.imgInstallNow_close.Visibility = Visibility.Hidden;
                 AppData.targetAppPath = installPath;
+                // The typed path also replaces a folder picked earlier; the run path is built from
+                // it.
+                AppData.installPath = installPath;
             }
         }
         /// <summary>
@@ -794,11 +797,14 @@ namespace AlneVel.UC.Panel
             string ZipUrl = ConfigurationManager.AppSettings["UpdateUrl"] + "SourceV" + sourceVersion + ".zip";
             try
             {
+                // Without a version there is no package to fetch; that ends like a failed request.
+                if (string.IsNullOrEmpty(sourceVersion)) throw new WebException("No source version");
                 HttpWebRequest request = (HttpWebRequest)WebRequest.Create(ZipUrl);
                 request.Timeout = 90000;
                 HttpWebResponse res = (HttpWebResponse)request.GetResponse();
                 //获取资源文件的大小
                 totalSize = res.ContentLength;
+                res.Close();
                 Console.WriteLine(totalSize);
                 if (!Directory.Exists(targetAppPath))
                 {
@@ -819,6 +825,7 @@ namespace AlneVel.UC.Panel
             {
                 HttpWebResponse res = (HttpWebResponse)e.Response;
                 LogService.PageLog("请求下载source文件异常--" + ZipUrl + "---失败原因--" + (res != null ? res.StatusCode.ToString() : e.Message));
+                UpdateTipsLbl(MultiLanguage.GetDefaultLanguageString("installation_failed"));
             }
         }
 
